@@ -102,7 +102,7 @@ namespace GParkS
                 gps.Open();
             }
 
-            path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) +FILE_PATH;
+            path = Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath) +FILE_PATH.Replace('\\', Path.DirectorySeparatorChar);
             if (File.Exists(path))
             {
                 TextReader tr;
@@ -227,6 +227,7 @@ namespace GParkS
                 loc3coordsBox.Text = "";
                 findVal = 0;
                 milesKm = true;
+                milesButton.Checked = true;
                 headLabel.Text = "";
                 dirLabel.Text = "";
                 distLabel.Text = "";
