@@ -99,24 +99,22 @@ namespace GParkS.Tests
         [Fact]
         public void LocShowsEachFixOfTheGpsFeed()
         {
+            string[] fixes = { "47.62,-122.35", "47.63,-122.36" };
             string feed = Path.GetTempFileName();
-            File.WriteAllLines(feed, new[] { "47.62,-122.35", "47.63,-122.36" });
+            File.WriteAllLines(feed, fixes);
             Environment.SetEnvironmentVariable("GPS_FEED", feed);
             try
             {
                 this.Open();
-                DateTime until = DateTime.Now.AddSeconds(2.5);
-                while (DateTime.Now < until && this.Text("curcoordsBox") != "47.62,-122.35")
+                foreach (string fix in fixes)
                 {
-                    Application.DoEvents();
+                    DateTime until = DateTime.Now.AddSeconds(2.5);
+                    while (DateTime.Now < until && this.Text("curcoordsBox") != fix)
+                    {
+                        Application.DoEvents();
+                    }
+                    Assert.Equal(fix, this.Text("curcoordsBox"));
                 }
-                Assert.Equal("47.62,-122.35", this.Text("curcoordsBox"));
-                until = DateTime.Now.AddSeconds(2.5);
-                while (DateTime.Now < until && this.Text("curcoordsBox") != "47.63,-122.36")
-                {
-                    Application.DoEvents();
-                }
-                Assert.Equal("47.63,-122.36", this.Text("curcoordsBox"));
             }
             finally
             {
