@@ -113,7 +113,7 @@ namespace GParkS
                 catch
                 {
                     MessageBox.Show("The file " + path + " is currently in use. " + APP_NAME + " cannot save new data.");
-                    return;
+                    tr = TextReader.Null;
                 }
 
                 string str = string.Empty;
@@ -438,7 +438,7 @@ namespace GParkS
                 }
                 rotate /= (points.Length - 1);
                 double leftover = 90.0 - rotate;
-                arrowBox.Image = (System.Drawing.Bitmap)resourceMgr.GetObject("_" + angleToClockDir(getHeading(selfLat, selfLong, destLat, destLong) + leftover));
+                arrowBox.Image = (System.Drawing.Bitmap)resourceMgr.GetObject("_" + angleToClockDir(Math.IEEERemainder(getHeading(selfLat, selfLong, destLat, destLong) + leftover, 360.0)));
             }
         }
 
@@ -538,6 +538,13 @@ namespace GParkS
                     strlist.Add(str);
                 }
                 tr.Close();
+            }
+            else
+            {
+                strlist.Add(loc1nameBox.Text + ":" + loc1coordsBox.Text);
+                strlist.Add(loc2nameBox.Text + ":" + loc2coordsBox.Text);
+                strlist.Add(loc3nameBox.Text + ":" + loc3coordsBox.Text);
+                strlist.Add("units:" + (milesKm ? "true" : "false"));
             }
             strlist.RemoveAt(exclusion - 1);
             return (string[])strlist.ToArray(typeof(string));

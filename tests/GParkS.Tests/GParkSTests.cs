@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Resources;
 using System.Windows.Forms;
 using Microsoft.WindowsMobile.Samples.Location;
 using Xunit;
@@ -82,6 +83,22 @@ namespace GParkS.Tests
             timer.Start();
         }
 
+        // Records the name of the last picture that the window asks for.
+        private class AskedResources : ResourceManager
+        {
+            public string Asked;
+
+            public AskedResources() : base(typeof(GParkS))
+            {
+            }
+
+            public override object GetObject(string name)
+            {
+                this.Asked = name;
+                return base.GetObject(name);
+            }
+        }
+
         [Fact]
         public void StartShowsTheSavedMarksAndWritesDefaultsWithoutAFile()
         {
@@ -94,6 +111,19 @@ namespace GParkS.Tests
             this.Open();
             Assert.Equal("Name 2", this.Text("loc2nameBox"));
             Assert.Equal(new[] { "Name 1:", "Name 2:", "Name 3:", "units:true" }, File.ReadAllLines(MarksPath));
+            this.form.Close();
+
+            // A file that cannot be read at the start still leaves Save and Find working.
+            using (new FileStream(MarksPath, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            {
+                this.Answer(DialogResult.OK, dialog => { });
+                this.form = new GParkS();
+                this.form.Show();
+            }
+            this.Fix(1, 2);
+            this.Click("save1Button");
+            this.Click("find1Button");
+            Assert.Equal("0", this.Text("distLabel"));
         }
 
         [Fact]
@@ -136,6 +166,12 @@ namespace GParkS.Tests
                 expected[slot - 1] = "ABC"[slot - 1] + ":" + slot + ",-" + slot;
                 Assert.Equal(expected, File.ReadAllLines(MarksPath));
             }
+
+            // Without the file, Save writes it again from the slots.
+            File.Delete(MarksPath);
+            this.Click("save2Button");
+            expected[1] = "B:3,-3";
+            Assert.Equal(expected, File.ReadAllLines(MarksPath));
         }
 
         [Fact]
@@ -176,6 +212,8 @@ namespace GParkS.Tests
         public void ArrowsShowAPictureOnceThreeFixesHaveCome()
         {
             this.Open("Car:" + Mark, "B:", "C:", "units:true");
+            AskedResources resources = new AskedResources();
+            typeof(GParkS).GetField("resourceMgr", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this.form, resources);
             Image blank = this.Get<PictureBox>("arrowBox").Image;
             this.Fix(47.60, -122.35);
             this.Click("find1Button");
@@ -183,6 +221,12 @@ namespace GParkS.Tests
             Assert.Same(blank, this.Get<PictureBox>("arrowBox").Image);
             this.Fix(47.62, -122.35);
             Assert.NotSame(blank, this.Get<PictureBox>("arrowBox").Image);
+
+            // Walking east with the mark behind, the arrow points back: 6 o'clock.
+            this.Fix(47.62, -122.34);
+            this.Fix(47.62, -122.33);
+            this.Fix(47.62, -122.32);
+            Assert.Equal("_6", resources.Asked);
         }
 
         [Fact]
