@@ -5,7 +5,7 @@ namespace GParkS
 {
     static class Program
     {
-        /// <summary>这是该应用程序的主要向量。</summary>
+        /// <summary>The main entry point for the application.</summary>
         [MTAThread]
         static void Main()
         {
