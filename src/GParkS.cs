@@ -505,9 +505,9 @@ namespace GParkS
             lng2 = lng2 * DEG_TO_RAD;
             var dLat = (lat2 - lat1);
             var dLong = (lng2 - lng1);
-            var nb = Math.Sin(dLat / 2) * Math.Sin(dLat / 2) + Math.Cos(lat1) * Math.Cos(lat2) * Math.Sin(dLong / 2) * Math.Sin(dLong / 2);
-            var mb = 2 * Math.Atan2(Math.Sqrt(nb), Math.Sqrt(1 - nb));
-            var d = RADIUS * mb;
+            var haversine = Math.Sin(dLat / 2) * Math.Sin(dLat / 2) + Math.Cos(lat1) * Math.Cos(lat2) * Math.Sin(dLong / 2) * Math.Sin(dLong / 2);
+            var centralAngle = 2 * Math.Atan2(Math.Sqrt(haversine), Math.Sqrt(1 - haversine));
+            var d = RADIUS * centralAngle;
 
             if (!milesKm)
                 return d;
