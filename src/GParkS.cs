@@ -116,25 +116,24 @@ namespace GParkS
                     tr = TextReader.Null;
                 }
 
-                string str = string.Empty;
-                string[] strs = new string[2];
-                char[] delimiter = new char[1];
-                delimiter[0] = ':';
+                string str;
+                string[] strs;
+                char[] delimiter = { ':' };
                 while (tr.Peek() != -1)
                 {
-                    str = tr.ReadLine().ToString();
+                    str = tr.ReadLine();
                     strs = str.Split(delimiter);
                     loc1nameBox.Text = strs[0];
                     loc1coordsBox.Text = strs[1];
-                    str = tr.ReadLine().ToString();
+                    str = tr.ReadLine();
                     strs = str.Split(delimiter);
                     loc2nameBox.Text = strs[0];
                     loc2coordsBox.Text = strs[1];
-                    str = tr.ReadLine().ToString();
+                    str = tr.ReadLine();
                     strs = str.Split(delimiter);
                     loc3nameBox.Text = strs[0];
                     loc3coordsBox.Text = strs[1];
-                    str = tr.ReadLine().ToString();
+                    str = tr.ReadLine();
                     strs = str.Split(delimiter);
                     if (strs[1].Equals("false"))
                         milesKm = false;
@@ -162,7 +161,7 @@ namespace GParkS
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message.ToString());
+                    MessageBox.Show(ex.Message);
                 }
             }
 
@@ -215,8 +214,7 @@ namespace GParkS
 
         private void clearButton_Click(object sender, EventArgs e)
         {
-            DialogResult dlgresult;
-            dlgresult = MessageBox.Show("Are you sure you want to clear your saved marks?", "Clear " + APP_NAME + " Settings?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
+            DialogResult dlgresult = MessageBox.Show("Are you sure you want to clear your saved marks?", "Clear " + APP_NAME + " Settings?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
             if (dlgresult == DialogResult.Yes)
             {
                 loc1nameBox.Text = "Name 1";
@@ -245,7 +243,7 @@ namespace GParkS
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message.ToString());
+                    MessageBox.Show(ex.Message);
                 }
             }
         }
@@ -267,7 +265,7 @@ namespace GParkS
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -294,7 +292,7 @@ namespace GParkS
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -321,7 +319,7 @@ namespace GParkS
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -351,7 +349,7 @@ namespace GParkS
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
@@ -375,10 +373,9 @@ namespace GParkS
         private void calcGuidance()
         {
             string latitude, longitude;
-            double selfLat, selfLong, destLat = 0.0, destLong = 0.0, dist, rotate;
-            string[] coords = new string[2];
-            char[] delimiter = new char[1];
-            delimiter[0] = ',';
+            double selfLat, selfLong, destLat, destLong, dist, rotate;
+            string[] coords;
+            char[] delimiter = { ',' };
             if (position == null)
                 return;
             latitude = position.Latitude.ToString();
@@ -387,7 +384,6 @@ namespace GParkS
             longitude = longitude.Replace(',', '.');
             selfLat = tryConvert(latitude);
             selfLong = tryConvert(longitude);
-            dist = 0;
 
             if (findVal == 1)
                 coords = loc1coordsBox.Text.Split(delimiter);
@@ -438,7 +434,7 @@ namespace GParkS
                 }
                 rotate /= (points.Length - 1);
                 double leftover = 90.0 - rotate;
-                arrowBox.Image = (System.Drawing.Bitmap)resourceMgr.GetObject("_" + angleToClockDir(Math.IEEERemainder(getHeading(selfLat, selfLong, destLat, destLong) + leftover, 360.0)));
+                arrowBox.Image = (Bitmap)resourceMgr.GetObject("_" + angleToClockDir(Math.IEEERemainder(getHeading(selfLat, selfLong, destLat, destLong) + leftover, 360.0)));
             }
         }
 
@@ -531,11 +527,9 @@ namespace GParkS
                     return null;
                 }
 
-                string str = string.Empty;
                 while (tr.Peek() != -1)
                 {
-                    str = tr.ReadLine().ToString();
-                    strlist.Add(str);
+                    strlist.Add(tr.ReadLine());
                 }
                 tr.Close();
             }
